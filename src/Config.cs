@@ -1,0 +1,15 @@
+/// <summary>
+/// Empty component; its Start and Update do nothing.
+/// </summary>
+public class Config : UnityEngine.MonoBehaviour
+{
+    public Config()
+    {
+    }
+    private void Start()
+    {
+    }
+    private void Update()
+    {
+    }
+}

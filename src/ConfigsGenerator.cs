@@ -1,0 +1,20 @@
+/// <summary>
+/// Start calls generateDefaultLevel, whose body is empty, so this component has no effect when it
+/// runs.
+/// </summary>
+public class ConfigsGenerator : UnityEngine.MonoBehaviour
+{
+    public ConfigsGenerator()
+    {
+    }
+    private void Start()
+    {
+        generateDefaultLevel();
+    }
+    private void generateConfigs()
+    {
+    }
+    private void generateDefaultLevel()
+    {
+    }
+}
