@@ -45,6 +45,11 @@ public class Block : MonoBehaviour
             Deactivate();
     }
 
+    private void OnMouseUpAsButton()
+    {
+        destroyBlock();
+    }
+
     public void createBlock(Game _game )
     {
         Activate();

@@ -1,0 +1,9 @@
+/// <summary>
+/// Config component that ConfigManager names only as a property type; it holds nothing.
+/// </summary>
+public class ProtectedConfig : UnityEngine.MonoBehaviour
+{
+    public ProtectedConfig()
+    {
+    }
+}

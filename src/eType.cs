@@ -1,0 +1,7 @@
+/// <summary>
+/// Kind of a preview cell.
+/// </summary>
+public enum eType
+{
+    TILE
+}
