@@ -5,7 +5,7 @@ using UnityEngine;
 
 public static class LocalNotification
 {
-    public enum NotificationExecuteMode { Inexact, Exact, ExactAndAllowWhileIdle }
+    public enum NotificationExecuteMode { ExactAndAllowWhileIdle }
 
     public static readonly List<(int id, long delay, string title, string message)> Scheduled = new List<(int, long, string, string)>();
 

@@ -29,6 +29,15 @@ public class GameTests
         Engine.Run(seconds);
     }
 
+    // The mask fades in from clear to 0.6 over half a second.
+    static void ClickAndSeeTheMaskFadeIn(string button, GameObject mask)
+    {
+        Click(button, 0.25f);
+        Assert.InRange(mask.GetComponent<tk2dSprite>().color.a, 0.25f, 0.35f);
+        Engine.Run(0.5f);
+        Assert.Equal(0.6f, mask.GetComponent<tk2dSprite>().color.a, 3);
+    }
+
     static void Shown(string line) => Assert.Contains(line, Engine.Screen());
 
     static void NotShown(string part) => Assert.DoesNotContain(Engine.Screen(), line => line.Contains(part));
@@ -89,11 +98,7 @@ public class GameTests
     [Fact]
     public void Menu_QuitAsksOverAFadingMaskNoHidesItYesQuits()
     {
-        tk2dSprite mask = Start()._sceneMenu._components._goQuitMask.GetComponent<tk2dSprite>();
-        Click("BtnQuit", 0.25f);
-        Assert.InRange(mask.color.a, 0.25f, 0.35f);
-        Engine.Run(0.5f);
-        Assert.Equal(0.6f, mask.color.a, 3);
+        ClickAndSeeTheMaskFadeIn("BtnQuit", Start()._sceneMenu._components._goQuitMask);
         Shown("SceneMenu/QuitWindow/QuitLabel: \"Quit the game?\"");
         Click("BtnQuitNo");
         NotShown("SceneMenu/Quit");
@@ -181,6 +186,7 @@ public class GameTests
         for (int i = 0; i < 60 && string.IsNullOrEmpty(count.text); i++)
             Engine.Run(0.1f);
 
+        Assert.True(wheel._goKura.GetComponent<Kuriatko>()._animBody.isPlaying);
         (int type, int won) = sectors[(int)((wheel._goWheel.transform.eulerAngles.z + 22.5f) % 360 / 45)];
         Assert.Equal(won + "x", count.text);
         Assert.Contains(app.GetConfigTexts().getString(boosterNames[type]), wheel._goDesc.GetComponent<TextMeshPro>().text);
@@ -243,14 +249,10 @@ public class GameTests
     public void Pause_ShowsOverTheGameAndConfirmsRestartAndBack()
     {
         AppController app = Start();
-        tk2dSprite mask = app._sceneGamePause._components._goMask.GetComponent<tk2dSprite>();
         Click("BtnPlay");
         Click("BtnPlay");
         Click("_block/9", 1.5f);
-        Click("BtnPause", 0.25f);
-        Assert.InRange(mask.color.a, 0.25f, 0.35f);
-        Engine.Run(1);
-        Assert.Equal(0.6f, mask.color.a, 3);
+        ClickAndSeeTheMaskFadeIn("BtnPause", app._sceneGamePause._components._goMask);
         Shown("SceneGamePause/Content/Label: \"Pause\"");
         Click("BtnPause");
         NotShown("SceneGamePause/");
