@@ -223,8 +223,11 @@ public class QuickViewComponent : MonoBehaviour
 
     public void ShowRope(int _iType)
     {
-        _meshRope1Renderer.enabled = true;
-        _meshRope2Renderer.enabled = true;
+        // Types 1 and 2 each show one rope layer; type 3 shows both.
+        if (_iType != 2)
+            _meshRope1Renderer.enabled = true;
+        if (_iType != 1)
+            _meshRope2Renderer.enabled = true;
     }
 
 

@@ -216,6 +216,12 @@ public class SceneGamePause : Scene {
 		maskShown = true;
 
 		timer = 0;
+		// Before Init the mask sprite and its color are not read yet, so they are read here.
+		if( !_sprMask )
+		{
+			_sprMask = _components._goMask.GetComponent<tk2dSprite>();
+			color = _sprMask.color;
+		}
 		color.a = 0;
 		_sprMask.color = color;
 		_components._goConfirmWindow.SetActive( false );

@@ -135,6 +135,12 @@ public class SceneLuckyWheel : Scene
 		_components._goGlow.transform.localScale = new Vector3( 0, 0, 1 );
 
 		_components._goMask.SetActive( false );
+		// Before Init the mask sprite and its color are not read yet, so they are read here.
+		if( !_sprMask )
+		{
+			_sprMask = _components._goMask.GetComponent<tk2dSprite>();
+			color = _sprMask.color;
+		}
 		color.a = 0;
 		_sprMask.color = color;
 		maskShown = false;

@@ -209,6 +209,18 @@ public class GameTests
         Assert.Single(LocalNotification.Scheduled);
     }
 
+    [Fact]
+    public void MaskedScreens_EnabledBeforeInitStillReset()
+    {
+        PlayerPrefs.DeleteAll();
+        AppController app = GameScene.Build();
+        app._sceneLuckyWheel.gameObject.SetActive(true);
+        app._sceneGamePause.gameObject.SetActive(true);
+        Shown("SceneLuckyWheel/Background: sprite IMG_pozadie1");
+        NotShown("SceneGamePause/ConfirmWindow");
+        Assert.Equal(0, app._sceneGamePause._components._goMask.GetComponent<tk2dSprite>().color.a);
+    }
+
     [Theory]
     [InlineData(0f, "bonusRandom", 1)]
     [InlineData(-0.1f, "bonusRandom", 1)]
