@@ -46,26 +46,26 @@ public class ConfigManager : UnityEngine.MonoBehaviour
     {
         // GetComponent looks only on this GameObject, so all four configs must sit next to this
         // manager.
-        _confApp = ((UnityEngine.Component)this).transform.GetComponent<AppConfig>();
-        _confGame = ((UnityEngine.Component)this).transform.GetComponent<GameConfig>();
-        _confLevel = ((UnityEngine.Component)this).transform.GetComponent<LevelConfig>();
-        _confText = ((UnityEngine.Component)this).transform.GetComponent<TextConfig>();
+        _confApp = transform.GetComponent<AppConfig>();
+        _confGame = transform.GetComponent<GameConfig>();
+        _confLevel = transform.GetComponent<LevelConfig>();
+        _confText = transform.GetComponent<TextConfig>();
         // A missing component is only logged, so load() can then fail with a null reference.
-        if ((UnityEngine.Object)_confApp == (UnityEngine.Object)null)
+        if (_confApp == null)
         {
-            Util.WriteLog(((object)this).GetType().ToString(), "#initConfigs", "_confApp is null");
+            Util.WriteLog(GetType().ToString(), "#initConfigs", "_confApp is null");
         }
-        if ((UnityEngine.Object)_confGame == (UnityEngine.Object)null)
+        if (_confGame == null)
         {
-            Util.WriteLog(((object)this).GetType().ToString(), "#initConfigs", "_confGame is null");
+            Util.WriteLog(GetType().ToString(), "#initConfigs", "_confGame is null");
         }
-        if ((UnityEngine.Object)_confLevel == (UnityEngine.Object)null)
+        if (_confLevel == null)
         {
-            Util.WriteLog(((object)this).GetType().ToString(), "#initConfigs", "_confLevel is null");
+            Util.WriteLog(GetType().ToString(), "#initConfigs", "_confLevel is null");
         }
-        if ((UnityEngine.Object)_confText == (UnityEngine.Object)null)
+        if (_confText == null)
         {
-            Util.WriteLog(((object)this).GetType().ToString(), "#initConfigs", "_confText is null");
+            Util.WriteLog(GetType().ToString(), "#initConfigs", "_confText is null");
         }
     }
     private void load()
@@ -81,7 +81,7 @@ public class ConfigManager : UnityEngine.MonoBehaviour
     /// </summary>
     public LevelConfig loadLevelWithPath(string _sPath, bool _bIsClassic)
     {
-        Util.WriteLog(((object)this).GetType().ToString(), "#loadLevelWithPath", _sPath);
+        Util.WriteLog(GetType().ToString(), "#loadLevelWithPath", _sPath);
         Level lvlData;
         if (_bIsClassic)
         {
@@ -99,16 +99,16 @@ public class ConfigManager : UnityEngine.MonoBehaviour
         {
             return _confLevel;
         }
-        Util.WriteLog(((object)this).GetType().ToString(), "#loadLevelWithPath", "Level is NULL (check level path)");
+        Util.WriteLog(GetType().ToString(), "#loadLevelWithPath", "Level is NULL (check level path)");
         return null;
     }
     public TextConfig loadTexts()
     {
         TextConfigData scrData = UnityEngine.Resources.Load<TextConfigData>(_confApp._sPathConfigTextsDevice);
         _confText.loadConfig(scrData);
-        if ((UnityEngine.Object)_confText == (UnityEngine.Object)null)
+        if (_confText == null)
         {
-            Util.WriteLog(((object)this).GetType().ToString(), "#loadLevelWithPath", "Text is NULL (check level path)");
+            Util.WriteLog(GetType().ToString(), "#loadLevelWithPath", "Text is NULL (check level path)");
             return null;
         }
         return _confText;

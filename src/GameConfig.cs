@@ -179,9 +179,9 @@ public class GameConfig : UnityEngine.MonoBehaviour
     {
         // The path comes from AppConfig, so AppConfig.loadConfig must already have run.
         _scrData = UnityEngine.Resources.Load<GameConfigData>(_appConf._sPathGameConfigDevice);
-        if ((UnityEngine.Object)_scrData == (UnityEngine.Object)null)
+        if (_scrData == null)
         {
-            Util.WriteLog(((object)this).GetType().ToString(), "#loadConfig", "Data is null : " + _appConf._sPathGameConfigEditor);
+            Util.WriteLog(GetType().ToString(), "#loadConfig", "Data is null : " + _appConf._sPathGameConfigEditor);
             return false;
         }
         else

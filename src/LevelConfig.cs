@@ -26,7 +26,7 @@ public class LevelConfig : UnityEngine.MonoBehaviour
     /// </summary>
     public void loadLevelFromAssetData(Level _lvlData, GameConfig _confGame)
     {
-        _bLevelWasLoaded = (UnityEngine.Object)_lvlData != (UnityEngine.Object)null;
+        _bLevelWasLoaded = _lvlData != null;
         if (!_bLevelWasLoaded)
         {
             return;

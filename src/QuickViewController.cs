@@ -78,7 +78,7 @@ public class QuickViewController : MonoBehaviour {
 
     void createTile(int _ix, int _iy, int _idx)
     {
-        _goGameTiles[_ix, _iy] = (GameObject)Instantiate(_components._goPrefTile, _configLevel._v3AllGameObjectPosition[_ix, _iy], transform.rotation);
+        _goGameTiles[_ix, _iy] = Instantiate(_components._goPrefTile, _configLevel._v3AllGameObjectPosition[_ix, _iy], transform.rotation);
         _goGameTiles[_ix, _iy].name = "_tile/" + _idx;
         _goGameTiles[_ix, _iy].transform.parent = _components._goContainerTiles.transform;
 

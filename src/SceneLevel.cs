@@ -53,7 +53,7 @@ public class SceneLevel : Scene {
 		_scrBtnBack 			= _components._goBtnBack.GetComponent<ButtonFuncion>();
 		_scrBtnPlay 			= _components._goBtnPlay.GetComponent<ButtonFuncion>();
 		_fntLevelTitle 			= _components._goFntTitle.GetComponent<TextMeshPro>();
-		_scrUnvWindow			= _components._goUnvWindow.GetComponent<UniversalAVComponents>() as UniversalAVComponents;
+		_scrUnvWindow			= _components._goUnvWindow.GetComponent<UniversalAVComponents>();
 	}
 
 	void			initScripts()

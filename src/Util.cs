@@ -28,14 +28,14 @@ public class Util : UnityEngine.ScriptableObject
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.LogError((object)(_sscript + " - " + _sMethod + " - " + _sMessage));
+            UnityEngine.Debug.LogError(_sscript + " - " + _sMethod + " - " + _sMessage);
         }
     }
     public static void WriteSimpleError(string _sMessage = "Error")
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.LogError((object)_sMessage);
+            UnityEngine.Debug.LogError(_sMessage);
         }
     }
     /// <summary>
@@ -46,42 +46,42 @@ public class Util : UnityEngine.ScriptableObject
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.Log((object)(_sscript + " - " + _sMethod + " - " + _sMessage));
+            UnityEngine.Debug.Log(_sscript + " - " + _sMethod + " - " + _sMessage);
         }
     }
     public static void WriteSimpleException(string _sMessage = "Exception")
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.Log((object)_sMessage);
+            UnityEngine.Debug.Log(_sMessage);
         }
     }
     public static void WriteLog(string _sscript = "Undefined", string _sMethod = "Undefined", string _sMessage = "Log")
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.Log((object)(_sscript + " - " + _sMethod + " - " + _sMessage));
+            UnityEngine.Debug.Log(_sscript + " - " + _sMethod + " - " + _sMessage);
         }
     }
     public static void WriteSimpleLog(string _sMessage = "Log")
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.Log((object)_sMessage);
+            UnityEngine.Debug.Log(_sMessage);
         }
     }
     public static void WriteWarning(string _sscript = "Undefined", string _sMethod = "Undefined", string _sMessage = "Warning")
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.LogWarning((object)(_sscript + " - " + _sMethod + " - " + _sMessage));
+            UnityEngine.Debug.LogWarning(_sscript + " - " + _sMethod + " - " + _sMessage);
         }
     }
     public static void WriteSimpleWarning(string _sMessage = "Warning")
     {
         if (_bEnableLogging)
         {
-            UnityEngine.Debug.LogWarning((object)_sMessage);
+            UnityEngine.Debug.LogWarning(_sMessage);
         }
     }
 }
