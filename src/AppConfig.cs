@@ -5,9 +5,6 @@
 public class AppConfig : UnityEngine.MonoBehaviour
 {
     private AppConfigData _scrData;
-    public AppConfig()
-    {
-    }
     public int _iSecurity
     {
         get;
@@ -117,7 +114,6 @@ public class AppConfig : UnityEngine.MonoBehaviour
     /// Must run before GameConfig.loadConfig and before texts or levels load, because their
     /// resource paths come from here.
     /// </summary>
-    [UnityEngine.SerializeField]
     public void loadConfig()
     {
         // Path is relative to a Resources folder and has no extension. If the asset is missing,

@@ -30,7 +30,4 @@ public class AppConfigData : UnityEngine.ScriptableObject
     public string _sPathLevelsDevice;
     public string _sPathClassicLevelEditor;
     public string _sPathClassicLevelDevice;
-    public AppConfigData()
-    {
-    }
 }

@@ -3,9 +3,6 @@
 /// </summary>
 public class Config : UnityEngine.MonoBehaviour
 {
-    public Config()
-    {
-    }
     private void Start()
     {
     }

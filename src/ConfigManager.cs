@@ -4,9 +4,6 @@
 public class ConfigManager : UnityEngine.MonoBehaviour
 {
     public bool _bIsInited = false;
-    public ConfigManager()
-    {
-    }
     public AppConfig _confApp
     {
         get;

@@ -4,9 +4,6 @@
 /// </summary>
 public class ConfigsGenerator : UnityEngine.MonoBehaviour
 {
-    public ConfigsGenerator()
-    {
-    }
     private void Start()
     {
         generateDefaultLevel();

@@ -22,9 +22,6 @@ public class GameConfig : UnityEngine.MonoBehaviour
     public int[] _iGameObjExplosionSequence;
     public int[] _iGameObjChestSequence;
     private GameConfigData _scrData;
-    public GameConfig()
-    {
-    }
     public bool _bWaitForExplosion
     {
         get;
@@ -174,7 +171,6 @@ public class GameConfig : UnityEngine.MonoBehaviour
     /// Returns false and leaves every value as it was when the asset is missing; on success it
     /// overwrites each copied value.
     /// </summary>
-    [UnityEngine.SerializeField]
     public bool loadConfig(AppConfig _appConf)
     {
         // The path comes from AppConfig, so AppConfig.loadConfig must already have run.

@@ -53,7 +53,4 @@ public class GameConfigData : UnityEngine.ScriptableObject
     public UnityEngine.Vector3 _v3ScaleBaseS;
     public UnityEngine.Vector3 _v3ScaleLocalS;
     public UnityEngine.Color _cShadow;
-    public GameConfigData()
-    {
-    }
 }

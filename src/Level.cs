@@ -98,8 +98,4 @@ public class Level : UnityEngine.ScriptableObject
 	public bool boosterShuffle;
 
 	public bool addPropperler;
-
-	public Level()
-	{
-	}
 }

@@ -18,9 +18,6 @@ public class LevelConfig : UnityEngine.MonoBehaviour
     private int _iGridCols;
     private int _iGridRows;
     private GameConfig _configGame;
-    public LevelConfig()
-    {
-    }
     /// <summary>
     /// A null asset leaves _bLevelWasLoaded false and the previous level's values as they were.
     /// </summary>

@@ -3,7 +3,4 @@
 /// </summary>
 public class ProtectedConfig : UnityEngine.MonoBehaviour
 {
-    public ProtectedConfig()
-    {
-    }
 }

@@ -4,9 +4,6 @@
 public class TextConfig : UnityEngine.MonoBehaviour
 {
     private string[] _sTexts;
-    public TextConfig()
-    {
-    }
     public void loadConfig(TextConfigData _scrData)
     {
         _sTexts = (string[])_scrData._sTexts.Clone();

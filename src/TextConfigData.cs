@@ -5,7 +5,4 @@
 public class TextConfigData : UnityEngine.ScriptableObject
 {
     public string[] _sTexts;
-    public TextConfigData()
-    {
-    }
 }

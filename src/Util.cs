@@ -4,9 +4,6 @@
 /// </summary>
 public class Util : UnityEngine.ScriptableObject
 {
-    public Util()
-    {
-    }
     /// <summary>
     /// Static auto-property, so it starts false and the setting is shared by every caller.
     /// </summary>
