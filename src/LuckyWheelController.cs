@@ -117,9 +117,9 @@ public class LuckyWheelController : MonoBehaviour
                 date += 21600;
                 PlayerPrefs.SetInt("DailyTimer", date);
                 PlayerPrefs.SetInt("luckyWheel", 0);
-                var text = _scrLuckyWheel._appController.GetConfigTexts().getString(30);
-                var text2 = _scrLuckyWheel._appController.GetConfigTexts().getString(32);
-                LocalNotification.SendNotification(1, 21600, text, text2, new Color32(0xff, 0x44, 0x44, 255), true, true, true, string.Empty,
+                var title = _scrLuckyWheel._appController.GetConfigTexts().getString(30);
+                var message = _scrLuckyWheel._appController.GetConfigTexts().getString(32);
+                LocalNotification.SendNotification(1, 21600, title, message, new Color32(0xff, 0x44, 0x44, 255), true, true, true, string.Empty,
                             LocalNotification.NotificationExecuteMode.ExactAndAllowWhileIdle);
 
             }

@@ -95,7 +95,7 @@ public class QuickViewComponent : MonoBehaviour
     /// <summary>
     /// Toggles the cell; both parameters are ignored except _itype when showing.
     /// </summary>
-    public void Selecet(eType _etype, int _itype)
+    public void Select(eType _etype, int _itype)
     {
         if (_bIamActive)
             Hide();

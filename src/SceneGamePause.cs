@@ -191,10 +191,10 @@ public class SceneGamePause : Scene {
 
 		// Deactivating right away would cut off the slide-down, so the window is disabled only
 		// after the animation ends.
-		StartCoroutine( HideConfirmMask() );
+		StartCoroutine( DeactivateConfirmWindow() );
 	}
 
-	IEnumerator HideConfirmMask()
+	IEnumerator DeactivateConfirmWindow()
 	{
 		yield return new WaitWhile( () => _components._goConfirmWindow.GetComponent<Animation>().isPlaying );
 		_components._goConfirmWindow.SetActive( false );
